@@ -31,7 +31,7 @@ namespace MrRobot_GasExplosionTimer
             byte[] value = null;
             using (WebClient wc = new WebClient())
             {
-                value = new WebClient().DownloadData(Environment.GetEnvironmentVariable("IMAGE_URL") ?? "https://camo.githubusercontent.com/1b40ff4712b90530636c66e8fe95af20c870cf8557c93557e838a60850ac766d/68747470733a2f2f6d656469612e67697068792e636f6d2f6d656469612f785430786546787948414b6972724c6132342f67697068792e676966");
+                value = wc.DownloadData(Environment.GetEnvironmentVariable("IMAGE_URL") ?? "https://camo.githubusercontent.com/1b40ff4712b90530636c66e8fe95af20c870cf8557c93557e838a60850ac766d/68747470733a2f2f6d656469612e67697068792e636f6d2f6d656469612f785430786546787948414b6972724c6132342f67697068792e676966");
             }
 
             // If the downloaded bytes change, the key and the expected answer change with them.
